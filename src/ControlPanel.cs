@@ -50,14 +50,14 @@ namespace SDRSharp.Plugin.SelbeTec
             {
                 if (shortcutsCheckBox.Checked)
                 {
-                    _control.FilterBandwidth = (int)Math.Round(_control.FilterBandwidth + 1d);
+                    _control.FilterBandwidth = _control.FilterBandwidth + 1;
                 }
             });
             _control.RegisterKeyboardShortcut(Keys.Down | Keys.Control, () =>
             {
                 if (shortcutsCheckBox.Checked)
                 {
-                    _control.FilterBandwidth = (int)Math.Round(_control.FilterBandwidth - 1d);
+                    _control.FilterBandwidth = _control.FilterBandwidth - 1;
                 }
             });
 
