@@ -376,18 +376,18 @@ namespace SDRSharp.Plugin.SelbeTec
             }
                  
         }
-        public void AddToolBarInfo(string wanttosee, Label infotext, int wdth)
+        public void AddToolBarInfo(string text, Label label, int width)
         {
-            infotext.Anchor = AnchorStyles.None;
-            infotext.Height = 40;
-            infotext.Width = wdth;
-            infotext.Text = wanttosee;
-            infotext.Font = new System.Drawing.Font("Segoe UI", 18F);
-            infotext.TextAlign = ContentAlignment.MiddleCenter;
-            infotext.Visible = infobarCheckBox.Checked;
-            infotext.BorderStyle = BorderStyle.None;
+            label.Anchor = AnchorStyles.None;
+            label.Height = 40;
+            label.Width = width;
+            label.Text = text;
+            label.Font = new System.Drawing.Font("Segoe UI", 18F);
+            label.TextAlign = ContentAlignment.MiddleCenter;
+            label.Visible = infobarCheckBox.Checked;
+            label.BorderStyle = BorderStyle.None;
 
-            _control.RegisterFrontControl(infotext, PluginPosition.StatusBar);
+            _control.RegisterFrontControl(label, PluginPosition.StatusBar);
         }
 
         public void SaveSettings()
