@@ -10,9 +10,9 @@ using Xunit;
 namespace SDRSharp.Plugin.SelbeTec.Tests
 {
     // Each test starts the stand-in host, which loads the plug-in from the build output as SDR# does.
-    public class JobTests
+    public class ToolBarPluginTests
     {
-        public JobTests()
+        public ToolBarPluginTests()
         {
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SDRSharp.settings"));
         }
@@ -52,7 +52,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job01_HostLoadsThePluginAndShowsItsPanel()
+        public void HostLoadsThePluginAndShowsItsPanel()
         {
             using (var host = StartHost())
             {
@@ -66,7 +66,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job02_InfoBarFollowsModeBandwidthAndLevels()
+        public void InfoBarFollowsModeBandwidthAndLevels()
         {
             using (var host = StartHost())
             {
@@ -81,7 +81,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job03_InfoBarSwitchHidesAndShowsTheLabels()
+        public void InfoBarSwitchHidesAndShowsTheLabels()
         {
             using (var host = StartHost())
             {
@@ -93,7 +93,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job04_CheckBoxesAreSavedOnCloseAndReadOnTheNextStart()
+        public void CheckBoxesAreSavedOnCloseAndReadOnTheNextStart()
         {
             var host = StartHost();
             Assert.True(Box(host, "Enable InfoBar").Checked);
@@ -110,7 +110,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job05_PanelAndLabelsTakeTheHostTheme()
+        public void PanelAndLabelsTakeTheHostTheme()
         {
             using (var host = StartHost())
             {
@@ -127,7 +127,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job06_BandwidthKeys()
+        public void BandwidthKeysStepAndScaleTheFilter()
         {
             using (var host = StartHost())
             {
@@ -144,7 +144,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job07_ZoomKeys()
+        public void ZoomKeysStepTheZoom()
         {
             using (var host = StartHost())
             {
@@ -156,7 +156,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job08_TuningKeysStepAndCentreTheView()
+        public void TuningKeysStepAndCentreTheView()
         {
             using (var host = StartHost())
             {
@@ -175,7 +175,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job09_StepKeyCyclesAndClampsTheStepSize()
+        public void StepKeyCyclesAndClampsTheStepSize()
         {
             using (var host = StartHost())
             {
@@ -192,7 +192,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job10_ModeKeys()
+        public void ModeKeysCycleAndPickTheMode()
         {
             using (var host = StartHost())
             {
@@ -215,7 +215,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job11_SquelchKeyToggles()
+        public void SquelchKeyToggles()
         {
             using (var host = StartHost())
             {
@@ -227,7 +227,7 @@ namespace SDRSharp.Plugin.SelbeTec.Tests
         }
 
         [Fact]
-        public void Job12_ShortcutsOffLeaveTheHostUnchanged()
+        public void ShortcutsOffLeaveTheHostUnchanged()
         {
             using (var host = StartHost())
             {
