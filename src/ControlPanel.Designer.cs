@@ -60,7 +60,7 @@ namespace SDRSharp.Plugin.SelbeTec
             this.PRIBELOR.TabIndex = 3;
             this.PRIBELOR.Text = "PRIBELOR InfoBar and Shortcuts";
             this.PRIBELOR.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.PRIBELOR.Click += new System.EventHandler(this.label1_Click);
+            this.PRIBELOR.Click += new System.EventHandler(this.PRIBELOR_Click);
             // 
             // ControlPanel
             // 

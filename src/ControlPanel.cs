@@ -428,7 +428,7 @@ namespace SDRSharp.Plugin.SelbeTec
       
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void PRIBELOR_Click(object sender, EventArgs e)
         {
 
         }
